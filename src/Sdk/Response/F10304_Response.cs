@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using HSUF.TCP.Core.Business.Model;
+using HSUF.TCP.Core.Sdk;
+using HSUF.TCP.Core.Security;
+using HSUF.TCP.Core.Utility;
+using System.Runtime.InteropServices;
+using OBLELIN.CrdtArg.Sdk.Model;
+
+namespace OBLELIN.CrdtArg.Sdk.Response
+{
+    /// <summary>
+    /// Decodes a credit-level rate reply into InfoList.
+    /// </summary>
+    public class F10304_Response : TcpBaseResponse
+    {
+        /// <summary>
+        /// These are static, so they hold the values of the last reply parsed by any instance and
+        /// are shared across threads and requests.
+        /// </summary>
+        public static int ResponseCount;
+        public static long RspPosStr;
+        public static sbyte uFlags;
+
+        public F10304_Response F10304Response;
+
+        private List<COblelinCrdtlevelrateRsp> listinfo;
+
+        public List<COblelinCrdtlevelrateRsp> InfoList
+        {
+            get { return listinfo; }
+            set { listinfo = value; }
+        }
+
+        public F10304_Response()
+            : base()
+        {
+            InfoList = new List<COblelinCrdtlevelrateRsp>();
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public override void Parser(byte[] ar)
+        {
+            // Must run first: IsError below depends on what it sets from the raw bytes.
+            this.SetIsErrorAndErrorMessage(ar);
+            if (IsError)
+            {
+                TcpError aTcpError = StructUtil.BytesToStruct<TcpError>(ar);
+            }
+            else
+            {
+                TcpMsgHeader aTcpMsgHeader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
+                Int32 bizHeaderLength = 0;
+
+                byte[] bGetRsp = FilterMsgHeader(ar);
+                BizRspHeader aBizRspHeader = StructUtil.BytesToStruct<BizRspHeader>(bGetRsp);
+
+                bizHeaderLength = Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp));
+
+                byte[] bGetBizRsp = FilterBizHeader<BizRspHeader>(bGetRsp, aBizRspHeader);
+                // The record count comes from the business header, not from the byte length;
+                // ReadData rejects counts the buffer cannot hold.
+                List<COblelinCrdtlevelrateRsp> aList = ReadData(bGetBizRsp, aBizRspHeader.uResponseStructCount);
+
+                ResponseCount = aBizRspHeader.uResponseStructCount;
+                RspPosStr = aBizRspHeader.szPositionSequenceNumber;
+                uFlags = aBizRspHeader.uFlags;
+                InfoList = aList;
+            }
+            // Set on both the error and success paths, so callers always get this instance back.
+            this.F10304Response = this;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public List<COblelinCrdtlevelrateRsp> ReadData(byte[] ar, int count)
+        {
+            string strdata = System.Text.Encoding.Default.GetString(ar);
+            List<COblelinCrdtlevelrateRsp> aList = new List<COblelinCrdtlevelrateRsp>();
+
+            // Guards the copy below: with records of 40 bytes and a 100-byte buffer, at most 2
+            // records are accepted, and 3 throws.
+            if (count < 0 || count > ar.Length / Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp)))
+            {
+                throw new ArgumentOutOfRangeException("count");
+            }
+
+            int arlen = Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp)) * count;
+            IntPtr bufferIntPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp)) * count);
+            Marshal.Copy(ar, 0, bufferIntPtr, arlen);
+
+            // The start address is kept apart because bufferIntPtr moves forward; freeing the
+            // moved pointer would release the wrong block.
+            IntPtr ip = bufferIntPtr;
+            for (int i = 0; i < count; i++)
+            {
+                COblelinCrdtlevelrateRsp cOblelinCrdtlevelrateRsp = (COblelinCrdtlevelrateRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(COblelinCrdtlevelrateRsp));
+                aList.Add(cOblelinCrdtlevelrateRsp);
+                bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp)));
+            }
+
+
+            // Not in a finally block, so the memory is not released if marshalling throws inside
+            // the loop.
+            Marshal.FreeHGlobal(ip);
+
+            return aList;
+        }
+    }
+}
