@@ -1,16 +1,9 @@
 using HSUF.Framework;
 using HSUF.Framework.Core;
-using HSUF.Framework.Core.AppConfig;
 using HSUF.Framework.Core.Plugin;
-using HSUF.Framework.Debug;
-using HSUF.Framework.Helper;
 using HSUF.Framework.Models;
-using HSUF.TCP.Core.Business.Context;
-using HSUF.TCP.Core.ExecuteTask;
-using OBLELIN.Domain.Utility;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -18,15 +11,12 @@ using System.Windows.Input;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using OBLELIN.Domain;
-using OBLELIN.CrdtArg.Sdk.Interface;
 using HSUF.TCP.Core.Working;
-using OBLELIN.CrdtArg.Common.ViewHelper;
 using OBLELIN.CrdtArg.Sdk.Model;
 using OBLELIN.CrdtArg.Sdk.Response;
 using OBLELIN.CrdtArg.Sdk.Request;
 using HSUF.TCP.Core.Business.Model;
 using HSUF.TCP.Core.Sdk;
-using HSUF.TCP.Core.Business.Interface;
 
 namespace OBLELIN.CrdtArg.ViewModels
 {

@@ -7,12 +7,9 @@ using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using HSUF.Framework.Core.Plugin;
 using HSUF.Framework.Models;
-using HSUF.Platform.Controls;
 using HSUF.TCP.Core.Business.Model;
 using OBLELIN.CrdtArg.Common.Sdk.Model;
 using OBLELIN.CrdtArg.Common.Sdk.Request;
-using OBLELIN.CrdtArg.Common.Sdk.Util;
-using OBLELIN.CrdtArg.Common.Sdk.Utils;
 using OBLELIN.CrdtArg.Views;
 using OBLELIN.Domain.Services;
 

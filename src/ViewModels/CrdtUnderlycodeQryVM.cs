@@ -5,7 +5,6 @@ using System.Windows.Input;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using HSUF.Framework.Core.Plugin;
-using HSUF.Framework.HsException;
 using HSUF.Framework.Models;
 using HSUF.TCP.Core.Business.Model;
 using HSUF.TCP.Core.Working;
@@ -17,7 +16,6 @@ using HSUF.Framework;
 using System.Collections.Generic;
 using OBLELIN.Domain.Models;
 using OBLELIN.Domain.Services;
-using OBLELIN.Domain.Tcp;
 using OBLELIN.Domain;
 
 namespace OBLELIN.CrdtArg.ViewModels

@@ -1,5 +1,4 @@
 using OBLELIN.CrdtArg.Sdk.Response;
-using HSUF.TCP.Core.Utils.Sdk;
 using HSUF.TCP.Core.Sdk;
 using HSUF.TCP.Core.Business.Model;
 

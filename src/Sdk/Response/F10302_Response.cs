@@ -100,7 +100,7 @@ namespace OBLELIN.CrdtArg.Sdk.Response
                 infos.Add(info);
                 // The pointer moves forward by one record size on each pass, so records are read
                 // as a packed array in the order they arrive.
-                pnt = new IntPtr(pnt.ToInt32()
+                pnt = new IntPtr(pnt.ToInt64()
                                  + Marshal.SizeOf(typeof(COblelinUnderlycodeRsp)));
             }
             // The buffer is freed from the saved start, because pnt has moved on by this point.

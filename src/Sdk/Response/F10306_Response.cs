@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using HSUF.TCP.Core.Business.Model;
 using HSUF.TCP.Core.Sdk;
-using HSUF.TCP.Core.Security;
 using HSUF.TCP.Core.Utility;
 using System.Runtime.InteropServices;
 using OBLELIN.CrdtArg.Sdk.Model;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using HSUF.TCP.Core.Sdk;
 using HSUF.TCP.Core.Utility;
-using OBLELIN.CrdtArg.Business.BizMessager.Message;
 using OBLELIN.CrdtArg.Sdk.Model;
 
 namespace OBLELIN.CrdtArg.Sdk.Response
@@ -62,7 +61,7 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             for (var i = 0; i < count; i++)
             {
                 info = (TcpUnderlyCodeModInfo) Marshal.PtrToStructure(pnt, typeof(TcpUnderlyCodeModInfo));
-                pnt = new IntPtr(pnt.ToInt32()
+                pnt = new IntPtr(pnt.ToInt64()
                                  + Marshal.SizeOf(typeof(TcpUnderlyCodeModInfo)));
             }
             // The unmanaged block is freed through the saved start address, because pnt has

@@ -5,8 +5,6 @@ using System.Text;
 using HSUF.TCP.Core.Sdk;
 using HSUF.TCP.Core.Business.Model;
 using HSUF.TCP.Core.Utility;
-using OBLELIN.CrdtArg.Business.BizMessager.Message;
-using OBLELIN.CrdtArg.Sdk.Base;
 using OBLELIN.CrdtArg.Sdk.Model;
 
 namespace OBLELIN.CrdtArg.Sdk.Response
@@ -103,7 +101,7 @@ namespace OBLELIN.CrdtArg.Sdk.Response
                 infos.Add(info);
                 // The pointer moves forward by one record size on each pass, so records are read
                 // as a packed array in the order they arrive.
-                pnt = new IntPtr(pnt.ToInt32()
+                pnt = new IntPtr(pnt.ToInt64()
                                  + Marshal.SizeOf(typeof(CAssureCodeRsp)));
             }
             // The buffer is freed from the saved start, because pnt has moved on by this point.

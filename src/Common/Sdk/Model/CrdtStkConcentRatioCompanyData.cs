@@ -1,4 +1,3 @@
-using HSUF.TCP.Core.Extension;
 using System;
 using System.Runtime.InteropServices;
 

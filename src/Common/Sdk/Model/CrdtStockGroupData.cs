@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using HSUF.TCP.Core.Extension;
 
 namespace OBLELIN.CrdtArg.Common.Sdk.Model
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using HSUF.TCP.Core.Business.Model;
-using HSUF.TCP.Core.Extension;
 
 namespace OBLELIN.CrdtArg.Common.Sdk.Request
 {

@@ -1,6 +1,5 @@
 using System;
 using HSUF.TCP.Core.Business.Model;
-using HSUF.TCP.Core.Extension;
 
 namespace OBLELIN.CrdtArg.Common.Sdk.Request
 {

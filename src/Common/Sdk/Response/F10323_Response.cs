@@ -98,8 +98,7 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
             {
                 CrdtPackageTempletData fx = (CrdtPackageTempletData)Marshal.PtrToStructure(buffer, typeof(CrdtPackageTempletData));
                 infoList.Add(fx);
-                // The pointer is advanced through ToInt32, which assumes a 32-bit process.
-                buffer = new IntPtr(buffer.ToInt32() + Marshal.SizeOf(typeof(CrdtPackageTempletData)));
+                buffer = new IntPtr(buffer.ToInt64() + Marshal.SizeOf(typeof(CrdtPackageTempletData)));
             }
 
             // The original pointer is freed, because buffer has already moved past the last
