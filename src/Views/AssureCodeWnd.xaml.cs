@@ -1,5 +1,6 @@
 using HSUF.Framework;
 using OBLELIN.CrdtArg.ViewModels;
+using System.Windows;
 
 namespace OBLELIN.CrdtArg.Views
 {
@@ -15,7 +16,14 @@ namespace OBLELIN.CrdtArg.Views
         {
             InitializeComponent();
             this.SetUfcViewModel<AssureCodeVM>();
-        }     
-       
+        }
+
+        /// <summary>
+        /// 加载时执行 LoadedCommand
+        /// </summary>
+        void Window_Loaded(object o, RoutedEventArgs x)
+        {
+            (this.DataContext as AssureCodeVM).LoadedCommand.Execute(null);
+        }
     }
 }

@@ -15,7 +15,8 @@ namespace HSUCF.WPF.Controls
     public class HsTreeView : TreeView { }
 
     /// <summary>
-    /// A list of sections (ListBox); SelectedItemsChanged is raised when its selection changes.
+    /// A list of sections (ListBox); SelectedItemsChanged is raised when its selection changes,
+    /// before SelectionChanged.
     /// </summary>
     public class HsAccordion : ListBox
     {
@@ -23,8 +24,8 @@ namespace HSUCF.WPF.Controls
 
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
-            base.OnSelectionChanged(e);
             SelectedItemsChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            base.OnSelectionChanged(e);
         }
     }
 
