@@ -127,6 +127,9 @@ namespace HSUF.TCP.Core.Sdk
             }
         }
 
+        /// <summary>
+        /// Reads into buffer from offset until it is full (the back-end stand-in frames requests with it too).
+        /// </summary>
         public static byte[] ReadExactly(NetworkStream stream, byte[] buffer, int offset)
         {
             while (offset < buffer.Length)
