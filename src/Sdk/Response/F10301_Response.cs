@@ -18,9 +18,9 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         /// <summary>
         /// 包数据信息个数
         /// </summary>
-        public static int ResponseCount = 0;
-        public static Int64 RspPosStr = 0;
-        public static sbyte uFlags = 0;
+        public int ResponseCount = 0;
+        public Int64 RspPosStr = 0;
+        public sbyte uFlags = 0;
 
         public F10301_Response F10301Response;
         public List<COblelinAssurecodeRsp> InfoList { get; set; }
@@ -63,9 +63,8 @@ namespace OBLELIN.CrdtArg.Sdk.Response
                 // most 2 records.
                 var infos = this.ReadData(data, rsph.uResponseStructCount);
 
-                // These are static, so each parse overwrites the values left by the previous reply
-                // of this type for every instance. The paging position and flags therefore reflect
-                // the latest reply.
+                // These belong to this instance, so the paging position and flags are those of
+                // the reply it parsed.
                 ResponseCount = rsph.uResponseStructCount;
                 RspPosStr = rsph.szPositionSequenceNumber;
                 uFlags = rsph.uFlags;
@@ -93,17 +92,23 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             var pnt = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(COblelinAssurecodeRsp)) * count);
             Marshal.Copy(ar, 0, pnt, size); //拷贝
             var ip = pnt;
-            for (var i = 0; i < count; i++)
+            try
             {
-                var info = (COblelinAssurecodeRsp)Marshal.PtrToStructure(pnt, typeof(COblelinAssurecodeRsp));
-                infos.Add(info);
-                // The pointer moves forward by one record size on each pass, so records are read
-                // as a packed array in the order they arrive.
-                pnt = new IntPtr(pnt.ToInt64()
-                                 + Marshal.SizeOf(typeof(COblelinAssurecodeRsp)));
+                for (var i = 0; i < count; i++)
+                {
+                    var info = (COblelinAssurecodeRsp)Marshal.PtrToStructure(pnt, typeof(COblelinAssurecodeRsp));
+                    infos.Add(info);
+                    // The pointer moves forward by one record size on each pass, so records are read
+                    // as a packed array in the order they arrive.
+                    pnt = new IntPtr(pnt.ToInt64()
+                                     + Marshal.SizeOf(typeof(COblelinAssurecodeRsp)));
+                }
             }
-            // The buffer is freed from the saved start, because pnt has moved on by this point.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                // The buffer is freed from the saved start, because pnt has moved on by this point.
+                Marshal.FreeHGlobal(ip);
+            }
             return infos;
         }
 

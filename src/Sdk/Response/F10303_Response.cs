@@ -15,12 +15,11 @@ namespace OBLELIN.CrdtArg.Sdk.Response
     public class F10303_Response : TcpBaseResponse
     {
         /// <summary>
-        /// Static, so they hold the last reply parsed by any instance and are shared between
-        /// requests.
+        /// The count, paging position and flags of the reply this instance parsed.
         /// </summary>
-        public static int ResponseCount;
-        public static long RspPosStr;
-        public static sbyte uFlags;
+        public int ResponseCount;
+        public long RspPosStr;
+        public sbyte uFlags;
 
         public F10303_Response F10303Response;
 
@@ -90,17 +89,19 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             // The start address is kept because bufferIntPtr advances; only the original address
             // can be freed.
             IntPtr ip = bufferIntPtr;
-            for (int i = 0; i < count; i++)
+            try
             {
-                COblelinTransferfareRsp cOblelinTransferfareRsp = (COblelinTransferfareRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(COblelinTransferfareRsp));
-                aList.Add(cOblelinTransferfareRsp);
-                bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(COblelinTransferfareRsp)));
+                for (int i = 0; i < count; i++)
+                {
+                    COblelinTransferfareRsp cOblelinTransferfareRsp = (COblelinTransferfareRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(COblelinTransferfareRsp));
+                    aList.Add(cOblelinTransferfareRsp);
+                    bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(COblelinTransferfareRsp)));
+                }
             }
-
-
-            // Not in a finally block, so the memory is not released if marshalling throws inside
-            // the loop.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                Marshal.FreeHGlobal(ip);
+            }
 
             return aList;
         }

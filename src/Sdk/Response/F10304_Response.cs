@@ -15,12 +15,11 @@ namespace OBLELIN.CrdtArg.Sdk.Response
     public class F10304_Response : TcpBaseResponse
     {
         /// <summary>
-        /// These are static, so they hold the values of the last reply parsed by any instance and
-        /// are shared across threads and requests.
+        /// The count, paging position and flags of the reply this instance parsed.
         /// </summary>
-        public static int ResponseCount;
-        public static long RspPosStr;
-        public static sbyte uFlags;
+        public int ResponseCount;
+        public long RspPosStr;
+        public sbyte uFlags;
 
         public F10304_Response F10304Response;
 
@@ -90,17 +89,19 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             // The start address is kept apart because bufferIntPtr moves forward; freeing the
             // moved pointer would release the wrong block.
             IntPtr ip = bufferIntPtr;
-            for (int i = 0; i < count; i++)
+            try
             {
-                COblelinCrdtlevelrateRsp cOblelinCrdtlevelrateRsp = (COblelinCrdtlevelrateRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(COblelinCrdtlevelrateRsp));
-                aList.Add(cOblelinCrdtlevelrateRsp);
-                bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp)));
+                for (int i = 0; i < count; i++)
+                {
+                    COblelinCrdtlevelrateRsp cOblelinCrdtlevelrateRsp = (COblelinCrdtlevelrateRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(COblelinCrdtlevelrateRsp));
+                    aList.Add(cOblelinCrdtlevelrateRsp);
+                    bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp)));
+                }
             }
-
-
-            // Not in a finally block, so the memory is not released if marshalling throws inside
-            // the loop.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                Marshal.FreeHGlobal(ip);
+            }
 
             return aList;
         }

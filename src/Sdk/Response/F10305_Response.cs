@@ -88,17 +88,19 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
             // The start address is kept, since only the original pointer may be freed.
             IntPtr ip = bufferIntPtr;
-            for (int i = 0; i < count; i++)
+            try
             {
-                CUnderlyCodeRsp cUnderlyCodeRsp = (CUnderlyCodeRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(CUnderlyCodeRsp));
-                aList.Add(cUnderlyCodeRsp);
-                bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(CUnderlyCodeRsp)));
+                for (int i = 0; i < count; i++)
+                {
+                    CUnderlyCodeRsp cUnderlyCodeRsp = (CUnderlyCodeRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(CUnderlyCodeRsp));
+                    aList.Add(cUnderlyCodeRsp);
+                    bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(CUnderlyCodeRsp)));
+                }
             }
-
-
-            // Not in a finally block, so the memory is not released if an exception is thrown in
-            // the loop.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                Marshal.FreeHGlobal(ip);
+            }
 
             return aList;
         }

@@ -87,15 +87,19 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
             // Keep the original address for the free; bufferIntPtr is moved forward in the loop.
             IntPtr ip = bufferIntPtr;
-            for (int i = 0; i < count; i++)
+            try
             {
-                CTransferfareTypeRsp cTransferfareTypeRsp = (CTransferfareTypeRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(CTransferfareTypeRsp));
-                aList.Add(cTransferfareTypeRsp);
-                bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(CTransferfareTypeRsp)));
+                for (int i = 0; i < count; i++)
+                {
+                    CTransferfareTypeRsp cTransferfareTypeRsp = (CTransferfareTypeRsp)Marshal.PtrToStructure(bufferIntPtr, typeof(CTransferfareTypeRsp));
+                    aList.Add(cTransferfareTypeRsp);
+                    bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(CTransferfareTypeRsp)));
+                }
             }
-
-            // Skipped if PtrToStructure throws, because this call is not in a finally block.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                Marshal.FreeHGlobal(ip);
+            }
 
             return aList;
         }

@@ -57,15 +57,19 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
             IntPtr ip = bufferIntPtr;
 
-            // Each pass overwrites the result, so only the final record survives.
-            for (int i = 0; i < count; i++)
+            try
             {
-                tAssureCodeModInfo = (TcpAssureCodeModInfo)Marshal.PtrToStructure(bufferIntPtr, typeof(TcpAssureCodeModInfo));
-                bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(TcpAssureCodeModInfo)));
+                // Each pass overwrites the result, so only the final record survives.
+                for (int i = 0; i < count; i++)
+                {
+                    tAssureCodeModInfo = (TcpAssureCodeModInfo)Marshal.PtrToStructure(bufferIntPtr, typeof(TcpAssureCodeModInfo));
+                    bufferIntPtr = new IntPtr(bufferIntPtr.ToInt64() + Marshal.SizeOf(typeof(TcpAssureCodeModInfo)));
+                }
             }
-
-            // Skipped if marshalling throws, because this call is not in a finally block.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                Marshal.FreeHGlobal(ip);
+            }
 
             return tAssureCodeModInfo;
         }

@@ -56,17 +56,23 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             var pnt = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TcpUnderlyCodeModInfo))*count);
             Marshal.Copy(ar, 0, pnt, size); //拷贝
             var ip = pnt;
-            // Each pass overwrites info, so only the last record read is returned. With a count of
-            // zero, the fresh empty instance is returned.
-            for (var i = 0; i < count; i++)
+            try
             {
-                info = (TcpUnderlyCodeModInfo) Marshal.PtrToStructure(pnt, typeof(TcpUnderlyCodeModInfo));
-                pnt = new IntPtr(pnt.ToInt64()
-                                 + Marshal.SizeOf(typeof(TcpUnderlyCodeModInfo)));
+                // Each pass overwrites info, so only the last record read is returned. With a count of
+                // zero, the fresh empty instance is returned.
+                for (var i = 0; i < count; i++)
+                {
+                    info = (TcpUnderlyCodeModInfo) Marshal.PtrToStructure(pnt, typeof(TcpUnderlyCodeModInfo));
+                    pnt = new IntPtr(pnt.ToInt64()
+                                     + Marshal.SizeOf(typeof(TcpUnderlyCodeModInfo)));
+                }
             }
-            // The unmanaged block is freed through the saved start address, because pnt has
-            // already advanced past it.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                // The unmanaged block is freed through the saved start address, because pnt has
+                // already advanced past it.
+                Marshal.FreeHGlobal(ip);
+            }
             return info;
         }
     

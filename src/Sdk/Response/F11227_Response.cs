@@ -95,17 +95,23 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             var pnt = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CAssureCodeRsp))*count);
             Marshal.Copy(ar, 0, pnt, size); //拷贝
             var ip = pnt;
-            for (var i = 0; i < count; i++)
+            try
             {
-                var info = (CAssureCodeRsp)Marshal.PtrToStructure(pnt, typeof(CAssureCodeRsp));
-                infos.Add(info);
-                // The pointer moves forward by one record size on each pass, so records are read
-                // as a packed array in the order they arrive.
-                pnt = new IntPtr(pnt.ToInt64()
-                                 + Marshal.SizeOf(typeof(CAssureCodeRsp)));
+                for (var i = 0; i < count; i++)
+                {
+                    var info = (CAssureCodeRsp)Marshal.PtrToStructure(pnt, typeof(CAssureCodeRsp));
+                    infos.Add(info);
+                    // The pointer moves forward by one record size on each pass, so records are read
+                    // as a packed array in the order they arrive.
+                    pnt = new IntPtr(pnt.ToInt64()
+                                     + Marshal.SizeOf(typeof(CAssureCodeRsp)));
+                }
             }
-            // The buffer is freed from the saved start, because pnt has moved on by this point.
-            Marshal.FreeHGlobal(ip);
+            finally
+            {
+                // The buffer is freed from the saved start, because pnt has moved on by this point.
+                Marshal.FreeHGlobal(ip);
+            }
             return infos;
         }
     }

@@ -54,14 +54,19 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
             IntPtr buffer = Marshal.AllocHGlobal(size);
             Marshal.Copy(ar, 0, buffer, size);
             IntPtr temp = buffer;
-            for (int i = 0; i < count; i++)
+            try
             {
-                CrdtStockGroupData fx = (CrdtStockGroupData)Marshal.PtrToStructure(buffer, typeof(CrdtStockGroupData));
-                infoList.Add(fx);
-                buffer = new IntPtr(buffer.ToInt64() + structSize);
+                for (int i = 0; i < count; i++)
+                {
+                    CrdtStockGroupData fx = (CrdtStockGroupData)Marshal.PtrToStructure(buffer, typeof(CrdtStockGroupData));
+                    infoList.Add(fx);
+                    buffer = new IntPtr(buffer.ToInt64() + structSize);
+                }
             }
-
-            Marshal.FreeHGlobal(temp);
+            finally
+            {
+                Marshal.FreeHGlobal(temp);
+            }
 
             return infoList;
         }

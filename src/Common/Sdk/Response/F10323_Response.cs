@@ -16,17 +16,17 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
         ///<summary>
         ///返回数据结构体的个数
         ///</summary>
-        public static int ResponseCount = 0;
+        public int ResponseCount = 0;
 
         ///<summary>
         ///响应序列号
         ///</summary>
-        public static Int64 RspPosStr = 0;
+        public Int64 RspPosStr = 0;
 
         ///<summary>
         ///标志位 Bit0-返回结果是否压缩 Bit1-是否最后一个数据包 
         ///</summary>
-        public static sbyte uFlag = 0;
+        public sbyte uFlag = 0;
 
 
         /// <summary>
@@ -50,8 +50,7 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
 
 
         /// <summary>
-        /// The static counters are overwritten only on a successful parse, and they are shared by
-        /// every instance of this type.
+        /// The counters are overwritten only on a successful parse.
         /// </summary>
         public override void Parser(byte[] ar)
         {
@@ -94,16 +93,21 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
             IntPtr buffer = Marshal.AllocHGlobal(size);
             Marshal.Copy(ar, 0, buffer, size);
             IntPtr temp = buffer;
-            for (int i = 0; i < count; i++)
+            try
             {
-                CrdtPackageTempletData fx = (CrdtPackageTempletData)Marshal.PtrToStructure(buffer, typeof(CrdtPackageTempletData));
-                infoList.Add(fx);
-                buffer = new IntPtr(buffer.ToInt64() + Marshal.SizeOf(typeof(CrdtPackageTempletData)));
+                for (int i = 0; i < count; i++)
+                {
+                    CrdtPackageTempletData fx = (CrdtPackageTempletData)Marshal.PtrToStructure(buffer, typeof(CrdtPackageTempletData));
+                    infoList.Add(fx);
+                    buffer = new IntPtr(buffer.ToInt64() + Marshal.SizeOf(typeof(CrdtPackageTempletData)));
+                }
             }
-
-            // The original pointer is freed, because buffer has already moved past the last
-            // record.
-            Marshal.FreeHGlobal(temp);
+            finally
+            {
+                // The original pointer is freed, because buffer has already moved past the last
+                // record.
+                Marshal.FreeHGlobal(temp);
+            }
 
             return infoList;
         }
