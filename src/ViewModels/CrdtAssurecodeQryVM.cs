@@ -257,6 +257,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // Each load starts from page 1 with all filters and the search text empty. The
             // exchange and stock type are then filled from the tree built by the type-list query.
             CurrIndex = PageIndex;
+            TotalCount = 0;
             RowCount = 0;
             StockCodeN = "";
             ExchangeTypeN = "";
@@ -503,6 +504,8 @@ namespace OBLELIN.CrdtArg.ViewModels
                     // type stays empty when that exchange has no types, and then no security query
                     // is sent.
                     ExchangeTypeN = ExchangeTypeItem.FirstOrDefault().Value;
+                    // Kept in tmp too, so a stock type chosen under the default exchange queries it.
+                    tmp = ExchangeTypeN;
                     if (ExchangeTypeItem.FirstOrDefault().Children.Count > 0)
                     {
                         StockType = ExchangeTypeItem.FirstOrDefault().Children.FirstOrDefault().Value;
@@ -620,10 +623,19 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 StockType = "";
             }
-            PluginLoadedQueryF10301(Query_Count);
-            if (this.TotalCount > 0)
+            try
             {
-                PluginLoadedQueryF10301(Query_Data);
+                PluginLoadedQueryF10301(Query_Count);
+                if (this.TotalCount > 0)
+                {
+                    PluginLoadedQueryF10301(Query_Data);
+                }
+            }
+            catch (Exception ex)
+            {
+                // 错误报警
+                UcfContext.LogError(ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                HsMessageBox.Show("发送异常，请确认后台功能是否正常！");
             }
             // 绑定交易类型
             if (AssureCodeViewData.Count > 0)
@@ -642,6 +654,10 @@ namespace OBLELIN.CrdtArg.ViewModels
                         tmp = tmpexchtype;
                         ExchangeTypeSelectedItem.Children.Where(x => x.Value == tmpstktype).FirstOrDefault().IsSelected = true;
                         StockType = tmpstktype;
+                    }
+                    else
+                    {
+                        ExchangeTypeN = tmp;
                     }
                 }
                 else
@@ -725,7 +741,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             try
             {
                 this.StockType = o.Value;
-                // The exchange comes from tmp, which the parent-node and search handlers keep,
+                // The exchange comes from tmp, which the load, parent-node and search handlers keep,
                 // because a child node carries only the stock type.
                 ExchangeTypeN = tmp;
                 TotalCount = 0;

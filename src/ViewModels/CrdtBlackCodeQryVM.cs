@@ -165,7 +165,15 @@ namespace OBLELIN.CrdtArg.ViewModels
             // Pages are 1-based, so page 3 with 50 rows gives position (3 - 1) * 50 = 100.
             // CurrIndex is unsigned, so a CurrIndex of 0 would wrap instead of going negative.
             nTempQueryPosition = (CurrIndex - 1) * RequestNum;
-            GetCrdtBlackCode(0, nTempQueryPosition);
+            try
+            {
+                GetCrdtBlackCode(0, nTempQueryPosition);
+            }
+            catch (Exception ex)
+            {
+                UcfContext.LogError(ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
+            }
         }
         private void CoreChanged()
         {

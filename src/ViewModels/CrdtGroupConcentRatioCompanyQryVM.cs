@@ -135,7 +135,15 @@ namespace OBLELIN.CrdtArg.ViewModels
             // Pages are 1-based, so page 2 with 50 rows gives position (2 - 1) * 50 = 50;
             // CurrIndex must stay at least 1 or the unsigned arithmetic wraps.
             nTempQueryPosition = (CurrIndex - 1) * RequestNum;
-            GetCrdtGroupConcentRatioCompany(0, nTempQueryPosition);
+            try
+            {
+                GetCrdtGroupConcentRatioCompany(0, nTempQueryPosition);
+            }
+            catch (Exception ex)
+            {
+                UcfContext.LogError(ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
+            }
         }
         private void CoreChanged()
         {

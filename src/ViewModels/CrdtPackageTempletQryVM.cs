@@ -137,8 +137,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         {
             get
             {
-                // Fetches one page at the offset of the current page. It does not re-count, and
-                // unlike the other commands it has no try/catch around the request.
+                // Fetches one page at the offset of the current page. It does not re-count.
                 return new RelayCommand(() =>
                 {
                     //未激活时界面不处理
@@ -148,7 +147,15 @@ namespace OBLELIN.CrdtArg.ViewModels
                     F10323_InfoShow.Clear();
                     // Page 2 gives an offset of (2 - 1) * 50 = 50.
                     _positionNo = (CurrIndex - 1) * _pageRecordCount;
-                    this.GetCrdtPackageTemplet(DataAction, _positionNo); //主台送数据
+                    try
+                    {
+                        this.GetCrdtPackageTemplet(DataAction, _positionNo); //主台送数据
+                    }
+                    catch (Exception e)
+                    {
+                        UcfContext.LogError(e.Message + Environment.NewLine + e.StackTrace + Environment.NewLine);
+                        HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
+                    }
                 });
             }
         }

@@ -179,9 +179,15 @@ namespace OBLELIN.CrdtArg.ViewModels
         private void PageIndexChangeCommand_Action()
         {
             F10309_InfoShow.Clear();
-            // No try/catch here, so a send failure propagates to the caller instead of being
-            // logged and shown.
-            GetCrdtSpecialBusiDate();
+            try
+            {
+                GetCrdtSpecialBusiDate();
+            }
+            catch (Exception ex)
+            {
+                UcfContext.LogError(ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
+            }
         }
         /// <summary>
         /// 核心状态切换命令

@@ -249,7 +249,15 @@ namespace OBLELIN.CrdtArg.ViewModels
             _PositionStrStart = (CurrIndex - 1) * _RequestNum;
 
             // Only the page data is fetched; TotalCount is left as counted on load or core change.
-            GetCrdtStkConcentRatioCompany(0, _PositionStrStart);
+            try
+            {
+                GetCrdtStkConcentRatioCompany(0, _PositionStrStart);
+            }
+            catch (Exception ex)
+            {
+                UcfContext.LogError(ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
+            }
         }
         /// <summary>
         /// 核心状态切换命令

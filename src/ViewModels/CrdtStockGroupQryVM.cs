@@ -162,7 +162,15 @@ namespace OBLELIN.CrdtArg.ViewModels
                     // Converts the one-based page number into a zero-based row offset. With 50
                     // rows per page, page 3 starts at row 100.
                     this.position = (this.CurrIndex - 1) * requestCount;
-                    GetCrdtStockGroup(0, position);
+                    try
+                    {
+                        GetCrdtStockGroup(0, position);
+                    }
+                    catch (Exception ex)
+                    {
+                        UcfContext.LogError(ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
+                        HsMessageBox.Show("发送异常，请确认后台功能是否正常！");
+                    }
                 });
             }
         }

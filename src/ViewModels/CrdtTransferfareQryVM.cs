@@ -162,8 +162,14 @@ namespace OBLELIN.CrdtArg.ViewModels
                 {
                     _View = o;
                     // Category batches are appended across the recursive requests, so earlier
-                    // content is removed first to avoid duplicate tree nodes on reload.
+                    // content is removed first, and the category query starts again from position
+                    // 0, to avoid duplicate or missing tree nodes on reload.
                     _F10306List.Clear();
+                    _szPositionSequenceNumber = 0;
+                    // Detail results are appended, so the grid is emptied before the first page,
+                    // and a failed count leaves the total at 0.
+                    TransferfareViewData.Clear();
+                    TotalCount = 0;
                     try
                     {
                         // This must run before SendZore10307Request, because building the request
@@ -262,16 +268,24 @@ namespace OBLELIN.CrdtArg.ViewModels
                     _szPositionSequenceNumber = 0;
                     SearchKey = "";
                     TransferfareViewData.Clear();
-                    // 城市、业务类型选择后开始查询
-                    if (!string.IsNullOrEmpty(_exchangeType) && !string.IsNullOrEmpty(_fareSubtype))
+                    try
                     {
-                        // The count is requested again on every selection, so TotalCount and the
-                        // pager reflect the new category before details load.
-                        SendRequestGetInfo(QueryGetTotalCount);
-                        if (TotalCount > 0)
+                        // 城市、业务类型选择后开始查询
+                        if (!string.IsNullOrEmpty(_exchangeType) && !string.IsNullOrEmpty(_fareSubtype))
                         {
-                            SendRequestGetInfo(QueryGetDatailInfo);
+                            // The count is requested again on every selection, so TotalCount and the
+                            // pager reflect the new category before details load.
+                            SendRequestGetInfo(QueryGetTotalCount);
+                            if (TotalCount > 0)
+                            {
+                                SendRequestGetInfo(QueryGetDatailInfo);
+                            }
                         }
+                    }
+                    catch (Exception exp)
+                    {
+                        UcfContext.LogError(exp.Message + Environment.NewLine + exp.StackTrace + Environment.NewLine);
+                        HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
                     }
                 });
             }
@@ -485,7 +499,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     if (Action == QueryGetTotalCount)
                     {
                         // The count reply carries the total in the first element's RowCount. An
-                        // empty list would throw here.
+                        // empty list gives the default row, whose RowCount is 0.
                         TotalCount = wr.Result.InfoList.FirstOrDefault().RowCount;
                     }
                     else

@@ -447,12 +447,21 @@ namespace OBLELIN.CrdtArg.ViewModels
             if(!string.IsNullOrEmpty(_stockCode))
                 _mStockType = "";
 
-            RequestUnderlyCodeInfo(_actionFirst);
+            try
+            {
+                RequestUnderlyCodeInfo(_actionFirst);
 
 
-            // Page rows are fetched only when the count query found something.
-            if (TotalCount > 0)
-                RequestUnderlyCodeInfo(_actionNext);
+                // Page rows are fetched only when the count query found something.
+                if (TotalCount > 0)
+                    RequestUnderlyCodeInfo(_actionNext);
+            }
+            catch (Exception ex)
+            {
+                UcfContext.LogError(ex.Message + Environment.NewLine
+                                    + ex.StackTrace + Environment.NewLine);
+                HsMessageBox.Show("发送异常，请确认后台功能是否正常！", true);
+            }
 
 
             // After a code search, the tree moves to the market and type of the first returned
@@ -473,6 +482,8 @@ namespace OBLELIN.CrdtArg.ViewModels
                        ExchangeTypeSelectedItem.Children.Where(x => x.Value == tmpstktype).FirstOrDefault().IsSelected = true;
                        _mStockType = tmpstktype;
                    }
+                   else
+                       _mExchangeType = _tempExchType;
                 }
                 else
                    _mExchangeType = _tempExchType; 
@@ -547,7 +558,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 this._mStockType = SelectedChld.Value;
                 // A child node carries only the type, so the market comes from the last market
-                // chosen or searched.
+                // loaded, chosen or searched.
                 this._mExchangeType = _tempExchType;
 
                 TotalCount = 0;
@@ -699,6 +710,8 @@ namespace OBLELIN.CrdtArg.ViewModels
              // Defaults the query to the first market and its first security type, so the load
              // command can fetch codes right after RequestUnderlyTypeInfo returns.
              _mExchangeType = ExchangeTypeItem.FirstOrDefault().Value;
+             // Kept as the chosen market too, so a type picked under the default market queries it.
+             _tempExchType = _mExchangeType;
              if (ExchangeTypeItem.FirstOrDefault().Children.Count != 0)
                  _mStockType = ExchangeTypeItem.FirstOrDefault().Children.FirstOrDefault().Value;
          }

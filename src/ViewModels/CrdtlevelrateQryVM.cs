@@ -87,6 +87,9 @@ namespace OBLELIN.CrdtArg.ViewModels
                     // both the message type and the token choice.
                     CoreStatus_Init();
                     CurrIndex = CurrIndexDefault;
+                    // Cleared before the count request, so a failed count leaves it at 0 and
+                    // skips the data request.
+                    TotalCount = 0;
 
                     CrdtlevelrateViewData.Clear();
                     try
