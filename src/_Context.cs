@@ -16,7 +16,6 @@ namespace OBLELIN.CrdtArg
         private static CommandManager _cmdManager;//命令管理器
         public static CommandManager CmdManger
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get 
             {
                 // The check is not locked, so two threads reading this at once could each build a

@@ -345,7 +345,6 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 初始化核心状态界面显示
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void PageLoadProc()
         {
             // The values are the hex strings parsed to decimal text: "02" becomes "2" and "22"
@@ -363,7 +362,6 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 发送转乘优惠业务类型查询
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendZore10307Request()
         {
             // 组合交易
@@ -447,7 +445,6 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// 发送查询转乘优惠指导价数据
         /// </summary>
         /// <param name="Action">总数/明细</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendRequestGetInfo(int Action = 0)
         {
             // 组合交易

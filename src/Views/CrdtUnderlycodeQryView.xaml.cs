@@ -30,7 +30,6 @@ namespace OBLELIN.CrdtArg.Views
         /// The cast below assumes DataContext is still the CrdtUnderlycodeQryVM set in the
         /// constructor; any other type throws.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void accordion_SelectedItemsChanged(object o, NotifyCollectionChangedEventArgs x)
         {
             // as returns null when nothing is selected, so the view model receives null and must

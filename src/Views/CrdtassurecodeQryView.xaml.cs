@@ -30,7 +30,6 @@ namespace OBLELIN.CrdtArg.Views
         /// The cast below assumes DataContext is the CrdtAssurecodeQryVM set in the constructor; if
         /// it is replaced by another type this throws.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void accordion_SelectedItemsChanged(object o, NotifyCollectionChangedEventArgs x)
         {
             // SelectedItem is cast with as, so ar is null when nothing is selected or the item is

@@ -36,7 +36,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         {
             InfoList = new List<COblelinCrdtlevelrateRsp>();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void Parser(byte[] ar)
         {
             // Must run first: IsError below depends on what it sets from the raw bytes.
@@ -69,7 +68,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             this.F10304Response = this;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<COblelinCrdtlevelrateRsp> ReadData(byte[] ar, int count)
         {
             string strdata = System.Text.Encoding.Default.GetString(ar);

@@ -36,7 +36,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         {
             InfoList = new List<CUnderlyCodeRsp>();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void Parser(byte[] ar)
         {
             // Must run first; IsError below depends on it.
@@ -69,7 +68,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             this.F10305Response = this;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<CUnderlyCodeRsp> ReadData(byte[] ar, int count)
         {
             string strdata = System.Text.Encoding.Default.GetString(ar);

@@ -35,7 +35,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         {
             InfoList = new List<CTransferfareTypeRsp>();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void Parser(byte[] ar)
         {
             // Must run first, because IsError below depends on it.
@@ -67,7 +66,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             this.F10306Response = this;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<CTransferfareTypeRsp> ReadData(byte[] ar, int count)
         {
             string strdata = System.Text.Encoding.Default.GetString(ar);

@@ -21,7 +21,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         {
             Info = new TcpAssureCodeModInfo();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void Parser(byte[] ar)
         {
             // Must run first; on error Info keeps the empty instance made in the constructor.
@@ -36,7 +35,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             this.F10318Response = this;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public TcpAssureCodeModInfo ReadData(byte[] ar, int count)
         {
             TcpAssureCodeModInfo tAssureCodeModInfo = new TcpAssureCodeModInfo();
