@@ -45,7 +45,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             else
             {
                 //去除固定头。
-                var msgheader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
 
 
 
@@ -53,7 +52,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
                 var ret = this.FilterMsgHeader(ar);
 
                 var rsph = StructUtil.BytesToStruct<BizRspHeader>(ret);
-                var structsize = Marshal.SizeOf(typeof(COblelinAssurecodeRsp)); // 只获取data结构的大小\\
 
                 //读取数据包数据信息
                 var data = this.FilterBizHeader<BizRspHeader>(ret, rsph);
@@ -82,7 +80,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         /// <param name="count">包的数目</param>
         public List<COblelinAssurecodeRsp> ReadData(byte[] ar, int count)
         {
-            var s = Encoding.Default.GetString(ar);
             var infos = new List<COblelinAssurecodeRsp>();
 
             // This clamp keeps Marshal.Copy within the array. A zero or negative count produces an

@@ -46,7 +46,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             else
             {
                 //去除固定头。
-                var msgheader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
 
 
 
@@ -54,7 +53,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
                 var ret = this.FilterMsgHeader(ar);
 
                 var rsph = StructUtil.BytesToStruct<BizRspHeader>(ret);
-                var structsize = Marshal.SizeOf(typeof(COblelinUnderlycodeRsp)); // 只获取data结构的大小\\
 
                 //读取数据包数据信息
                 var data = this.FilterBizHeader<BizRspHeader>(ret, rsph);
@@ -83,7 +81,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
         /// <param name="count">包信息</param>
         public List<COblelinUnderlycodeRsp> ReadData(byte[] ar, int count)
         {
-            var s = Encoding.Default.GetString(ar);
             var infos = new List<COblelinUnderlycodeRsp>();
 
             // This clamp keeps Marshal.Copy within the array. A zero or negative count produces an

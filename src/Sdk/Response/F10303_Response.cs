@@ -46,13 +46,8 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             }
             else
             {
-                TcpMsgHeader aTcpMsgHeader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
-                Int32 bizHeaderLength = 0;
-
                 byte[] bGetRsp = FilterMsgHeader(ar);
                 BizRspHeader aBizRspHeader = StructUtil.BytesToStruct<BizRspHeader>(bGetRsp);
-
-                bizHeaderLength = Marshal.SizeOf(typeof(COblelinTransferfareRsp));
 
                 byte[] bGetBizRsp = FilterBizHeader<BizRspHeader>(bGetRsp, aBizRspHeader);
                 // The count comes from the business header; ReadData throws if the buffer is too
@@ -70,7 +65,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
         public List<COblelinTransferfareRsp> ReadData(byte[] ar, int count)
         {
-            string strdata = System.Text.Encoding.Default.GetString(ar);
             List<COblelinTransferfareRsp> aList = new List<COblelinTransferfareRsp>();
 
             // Integer division bounds the count: a 100-byte buffer of 40-byte records allows at

@@ -46,13 +46,8 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             }
             else
             {
-                TcpMsgHeader aTcpMsgHeader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
-                Int32 bizHeaderLength = 0;
-
                 byte[] bGetRsp = FilterMsgHeader(ar);
                 BizRspHeader aBizRspHeader = StructUtil.BytesToStruct<BizRspHeader>(bGetRsp);
-
-                bizHeaderLength = Marshal.SizeOf(typeof(COblelinCrdtlevelrateRsp));
 
                 byte[] bGetBizRsp = FilterBizHeader<BizRspHeader>(bGetRsp, aBizRspHeader);
                 // The record count comes from the business header, not from the byte length;
@@ -70,7 +65,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
         public List<COblelinCrdtlevelrateRsp> ReadData(byte[] ar, int count)
         {
-            string strdata = System.Text.Encoding.Default.GetString(ar);
             List<COblelinCrdtlevelrateRsp> aList = new List<COblelinCrdtlevelrateRsp>();
 
             // Guards the copy below: with records of 40 bytes and a 100-byte buffer, at most 2

@@ -46,13 +46,8 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             }
             else
             {
-                TcpMsgHeader aTcpMsgHeader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
-                Int32 bizHeaderLength = 0;
-
                 byte[] bGetRsp = FilterMsgHeader(ar);
                 BizRspHeader aBizRspHeader = StructUtil.BytesToStruct<BizRspHeader>(bGetRsp);
-
-                bizHeaderLength = Marshal.SizeOf(typeof(CUnderlyCodeRsp));
 
                 byte[] bGetBizRsp = FilterBizHeader<BizRspHeader>(bGetRsp, aBizRspHeader);
                 // The header's count drives the read; ReadData throws if the buffer is shorter
@@ -70,7 +65,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
         public List<CUnderlyCodeRsp> ReadData(byte[] ar, int count)
         {
-            string strdata = System.Text.Encoding.Default.GetString(ar);
             List<CUnderlyCodeRsp> aList = new List<CUnderlyCodeRsp>();
 
             // The count must fit: at most the buffer length divided by the record size, using

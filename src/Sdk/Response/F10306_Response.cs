@@ -45,13 +45,8 @@ namespace OBLELIN.CrdtArg.Sdk.Response
             }
             else
             {
-                TcpMsgHeader aTcpMsgHeader = StructUtil.BytesToStruct<TcpMsgHeader>(ar);
-                Int32 bizHeaderLength = 0;
-
                 byte[] bGetRsp = FilterMsgHeader(ar);
                 BizRspHeader aBizRspHeader = StructUtil.BytesToStruct<BizRspHeader>(bGetRsp);
-
-                bizHeaderLength = Marshal.SizeOf(typeof(CTransferfareTypeRsp));
 
                 byte[] bGetBizRsp = FilterBizHeader<BizRspHeader>(bGetRsp, aBizRspHeader);
                 // A count of zero yields an empty list and copies no bytes.
@@ -68,7 +63,6 @@ namespace OBLELIN.CrdtArg.Sdk.Response
 
         public List<CTransferfareTypeRsp> ReadData(byte[] ar, int count)
         {
-            string strdata = System.Text.Encoding.Default.GetString(ar);
 
             List<CTransferfareTypeRsp> aList = new List<CTransferfareTypeRsp>();
 

@@ -99,7 +99,7 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
                 {
                     CrdtStkConcentRatioCompanyData fx = (CrdtStkConcentRatioCompanyData)Marshal.PtrToStructure(buffer, typeof(CrdtStkConcentRatioCompanyData));
                     infoList.Add(fx);
-                    buffer = new IntPtr(buffer.ToInt64() + Marshal.SizeOf(typeof(CrdtStkConcentRatioCompanyData)));
+                    buffer = new IntPtr(buffer.ToInt64() + structSize);
                 }
             }
             finally

@@ -99,7 +99,7 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
                 {
                     CrdtGroupConcentRatioCompanyData fx = (CrdtGroupConcentRatioCompanyData)Marshal.PtrToStructure(buffer, typeof(CrdtGroupConcentRatioCompanyData));
                     infoList.Add(fx);
-                    buffer = new IntPtr(buffer.ToInt64() + Marshal.SizeOf(typeof(CrdtGroupConcentRatioCompanyData)));
+                    buffer = new IntPtr(buffer.ToInt64() + structSize);
                 }
             }
             finally

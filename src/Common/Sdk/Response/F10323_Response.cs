@@ -99,7 +99,7 @@ namespace OBLELIN.CrdtArg.Common.Sdk.Response
                 {
                     CrdtPackageTempletData fx = (CrdtPackageTempletData)Marshal.PtrToStructure(buffer, typeof(CrdtPackageTempletData));
                     infoList.Add(fx);
-                    buffer = new IntPtr(buffer.ToInt64() + Marshal.SizeOf(typeof(CrdtPackageTempletData)));
+                    buffer = new IntPtr(buffer.ToInt64() + structSize);
                 }
             }
             finally
