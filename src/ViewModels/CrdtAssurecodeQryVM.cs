@@ -329,7 +329,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // switching. Every other value uses the primary session token.
             if (CoreStatus.Value == "34")
             {
-                msgHeader.uToken = SvaleInfoServer.SlaveToken;
+                msgHeader.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {
@@ -450,7 +450,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // separate token.
             if (CoreStatus.Value == "34")
             {
-                msgHeader.uToken = SvaleInfoServer.SlaveToken;
+                msgHeader.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {
@@ -697,7 +697,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 try
                 {
                     //给备机发送情况下需要获取备机Token
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch (Exception ex)
                 {

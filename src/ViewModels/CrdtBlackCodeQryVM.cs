@@ -185,7 +185,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 {
                     // A failed backup login is reported but does not stop the query below, which
                     // then runs with whatever SlaveToken holds.
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch(Exception ex)
                 {
@@ -228,7 +228,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 // The backup server needs the token from the separate backup login; every other
                 // server uses the main connection token.
-                header.uToken = SvaleInfoServer.SlaveToken;
+                header.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {

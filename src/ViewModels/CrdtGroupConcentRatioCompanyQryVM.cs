@@ -155,7 +155,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 {
                     // If the backup login fails, the error is shown but the query below still
                     // runs.
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch (Exception ex)
                 {
@@ -195,7 +195,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             };
             if (CoreStatus.Value == "34")
             {
-                header.uToken = SvaleInfoServer.SlaveToken;
+                header.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {

@@ -177,7 +177,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     {
                         try
                         {
-                            SvaleInfoServer.GetSLAVEToken();
+                            SlaveInfoServer.GetSLAVEToken();
                         }
                         catch (Exception e)
                         {
@@ -231,7 +231,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // the session token.
             if (CoreStatus.Value == "34")
             {
-                tcpHeader.uToken = SvaleInfoServer.SlaveToken
+                tcpHeader.uToken = SlaveInfoServer.SlaveToken
                     ;
             }
             else

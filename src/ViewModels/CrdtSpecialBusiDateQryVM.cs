@@ -95,7 +95,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // "34" is the decimal form of hex 0x22, the backup option built in GetCoreStatus; it
             // picks the slave token instead of the primary session token.
             if (CoreStatus.Value == "34")//从机
-                header.uToken = SvaleInfoServer.SlaveToken;
+                header.uToken = SlaveInfoServer.SlaveToken;
             else
                 header.uToken = TcpToken.Head.uToken;
 
@@ -200,7 +200,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 try
                 {
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch (Exception ex)
                 {

@@ -125,7 +125,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // "34" is the decimal form of hex 0x22, the backup option, which must use the slave
             // token.
             if (CoreStatus.Value == "34")//从机
-                header.uToken = SvaleInfoServer.SlaveToken;
+                header.uToken = SlaveInfoServer.SlaveToken;
             else
                 header.uToken = TcpToken.Head.uToken;
 
@@ -270,7 +270,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 try
                 {
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch (Exception ex)
                 {

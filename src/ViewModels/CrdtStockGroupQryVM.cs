@@ -194,7 +194,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // the primary session token.
             if (this.CoreStatus.Value == "34")
             {
-                Q_F10310.uToken = SvaleInfoServer.SlaveToken;
+                Q_F10310.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {
@@ -284,7 +284,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 {
                     // On failure, the backup token may be missing, but the query below still runs
                     // with whatever token is currently held.
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch (Exception ex)
                 {

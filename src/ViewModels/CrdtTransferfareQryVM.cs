@@ -313,7 +313,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         // 备机查询需备机激活
                         try
                         {
-                            SvaleInfoServer.GetSLAVEToken();
+                            SlaveInfoServer.GetSLAVEToken();
                         }
                         catch (Exception exp)
                         {
@@ -375,7 +375,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             if (CoreStatus.Value == "34")
             {
                 // 备机
-                tcpMsgHeader.uToken = SvaleInfoServer.SlaveToken;
+                tcpMsgHeader.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {
@@ -454,7 +454,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             if (CoreStatus.Value == "34")
             {
                 // 备机
-                tcpMsgHeader.uToken = SvaleInfoServer.SlaveToken;
+                tcpMsgHeader.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {

@@ -287,7 +287,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // "34" is the backup host entry from CoreStatusChange ("22" read as hex is 34). It
             // must carry the slave token, while the primary entry uses the session token.
             if (CoreStatus.Value =="34")
-                tcphead.uToken = SvaleInfoServer.SlaveToken;
+                tcphead.uToken = SlaveInfoServer.SlaveToken;
             else
                 tcphead.uToken = TcpToken.Head.uToken;
 
@@ -514,7 +514,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 try
                 {
-                    SvaleInfoServer.GetSLAVEToken();
+                    SlaveInfoServer.GetSLAVEToken();
                 }
                 catch(Exception ex)
                 {
@@ -650,7 +650,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 uMsgType = Convert.ToByte(CoreStatus.Value)
             };
             if (CoreStatus.Value == "34")
-                tcphead.uToken = SvaleInfoServer.SlaveToken;
+                tcphead.uToken = SlaveInfoServer.SlaveToken;
             else
                 tcphead.uToken = TcpToken.Head.uToken;
 

@@ -159,7 +159,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         {
                             // A standby login failure is only reported. The query below still runs
                             // and uses whatever SlaveToken currently holds.
-                            SvaleInfoServer.GetSLAVEToken();
+                            SlaveInfoServer.GetSLAVEToken();
                         }
                         catch (Exception e)
                         {
@@ -224,7 +224,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             {
                 // The standby core needs the token obtained by GetSLAVEToken. The primary core
                 // uses the session token.
-                tcpHeader.uToken = SvaleInfoServer.SlaveToken
+                tcpHeader.uToken = SlaveInfoServer.SlaveToken
                     ;
             }
             else

@@ -168,7 +168,7 @@ namespace OBLELIN.CrdtArg.Tests
             Assert.True(before.IsError);
             Assert.Equal("备机未登录或令牌无效", before.ErrorMessage);
 
-            SvaleInfoServer.GetSLAVEToken();
+            SlaveInfoServer.GetSLAVEToken();
             Assert.Equal(3, Send(_Context.CmdManger.F10307InfoCommand, new F10307_Request { header = Header(10307, 0x22), BizReq = Page(1), StockCode = "", TotalAction = 1 }).InfoList.Single().RowCount);
 
             var edit = new F10318_Request { header = Header(10318, 0x22), ExchangeType = "1", StockCode = "600001", AssureRatio = 0.1, AssureStatus = '1' };

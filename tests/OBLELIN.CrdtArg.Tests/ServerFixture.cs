@@ -43,7 +43,7 @@ namespace OBLELIN.CrdtArg.Tests
             {
                 uFuncNo = funcNo,
                 uMsgType = msgType,
-                uToken = msgType == 0x22 ? SvaleInfoServer.SlaveToken : TcpToken.Head.uToken
+                uToken = msgType == 0x22 ? SlaveInfoServer.SlaveToken : TcpToken.Head.uToken
             };
         }
 

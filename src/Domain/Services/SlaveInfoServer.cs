@@ -5,7 +5,7 @@ namespace OBLELIN.Domain.Services
     /// <summary>
     /// 备机登录服务
     /// </summary>
-    public static class SvaleInfoServer
+    public static class SlaveInfoServer
     {
         /// <summary>
         /// 备机核心消息类型
