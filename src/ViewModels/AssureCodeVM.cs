@@ -195,9 +195,9 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 确定
         /// </summary>
-        public ICommand BtnOkCommand => new RelayCommand<Object>(p => { UpdateSYSIctem(); });
+        public ICommand BtnOkCommand => new RelayCommand<Object>(p => { UpdateAssureCode(); });
 
-        private void UpdateSYSIctem()
+        private void UpdateAssureCode()
         {
             // When the core status is "34" the update is refused before any request is built.
             if (CrdtAssurecodeQryVM.ObjCoreStatus.Value == "34")
@@ -208,7 +208,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
             try
             {
-                ModeAssureCodeInfo();
+                ModAssureCodeInfo();
             }
             catch (Exception ex)
             {
@@ -219,7 +219,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
         }
 
-        public void ModeAssureCodeInfo()
+        public void ModAssureCodeInfo()
         {
             // An empty selection is sent as the NUL character rather than stopping the request.
             char assureStatus = CheckedAssureStatus == null ? '\0' : CheckedAssureStatus.Value[0];
@@ -240,12 +240,12 @@ namespace OBLELIN.CrdtArg.ViewModels
                 AssureStdRatio = Convert.ToDouble(Selecteditem.AssureStdRatio),
                 AssureStatus = assureStatus
             };
-            // The response is handled by ModeAssureCodeInfo_Callback, which closes this window and
+            // The response is handled by ModAssureCodeInfo_Callback, which closes this window and
             // refreshes the parent.
-            _Context.CmdManger.ModAssureCodeInfoCommand.ExecuteSync(request, ModeAssureCodeInfo_Callback);
+            _Context.CmdManger.ModAssureCodeInfoCommand.ExecuteSync(request, ModAssureCodeInfo_Callback);
         }
 
-        private void ModeAssureCodeInfo_Callback(ITcpWorkResult<F10318_Response> workResult)
+        private void ModAssureCodeInfo_Callback(ITcpWorkResult<F10318_Response> workResult)
         {
             var currentView = (Window)CurrentWindow;
             if (workResult.Result.IsError)

@@ -27,9 +27,9 @@ namespace OBLELIN.CrdtArg.ViewModels
 
 
         // Messgae
-        private readonly ushort MsgNo_1 = 0x283D;// 证券代码信息表查询
+        private readonly ushort MsgNo_AssureCode = 0x283D;// 证券代码信息表查询
 
-        private readonly ushort MsgNo_2 = 0x2BDB;// 交易类型
+        private readonly ushort MsgNo_ExchangeType = 0x2BDB;// 交易类型
 
         // 标的证券数量
         private long RowCount = 0;
@@ -41,7 +41,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         private List<F11227_Info> ExchangeTypeData;
 
         // 保存已选中的交易类别
-        private string tmp;
+        private string savedExchangeType;
 
         // 已选中的交易类别
         private string ExchangeTypeN;
@@ -187,7 +187,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         {
             get
             {
-                return new RelayCommand(PluginLoadedQueryF10301);
+                return new RelayCommand(PageIndexChangeAction);
             }
         }
 
@@ -264,7 +264,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             StockType = "";
             SearchKey = "";
             // 加载核心状态字典
-            LoadInfoCoReStatus();
+            LoadInfoCoreStatus();
             // 清空数据
             AssureCodeViewData.Clear();
             AssureTypeViewData.Clear();
@@ -298,7 +298,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 初始化加载核心状态
         /// </summary>
-        private void LoadInfoCoReStatus()
+        private void LoadInfoCoreStatus()
         {
             // Values are stored as decimal strings: "2" for the primary and "34" for the backup
             // (0x22). Code elsewhere compares against "34" and turns the value into the
@@ -315,16 +315,16 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 查询汇总
         /// </summary>
-        /// <param name="o">查询类型  o = 1 Count查询 ，otherwise 列表查询</param>
-        private void PluginLoadedQueryF10301(int o = 0)
+        /// <param name="action">查询类型  action = 1 Count查询 ，otherwise 列表查询</param>
+        private void PluginLoadedQueryF10301(int action = 0)
         {
             // 获取总条数
             TcpMsgHeader msgHeader = new TcpMsgHeader
             {
-                uFuncNo = MsgNo_1,
+                uFuncNo = MsgNo_AssureCode,
                 uMsgType = Convert.ToByte(CoreStatus.Value),
             };
-            // "34" is the decimal form of 0x22, the backup core, as built in LoadInfoCoReStatus.
+            // "34" is the decimal form of 0x22, the backup core, as built in LoadInfoCoreStatus.
             // The backup server needs its own token, which CoreChangedAction fetches when
             // switching. Every other value uses the primary session token.
             if (CoreStatus.Value == "34")
@@ -348,7 +348,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 BizReq = BizHeader,
                 ExchangeType = ExchangeTypeN,
                 StockType = StockType,
-                TotalAction = o,
+                TotalAction = action,
                 StockCode = StockCodeN
             };
             _Context.CmdManger.F10301InfoCommand.ExecuteSync(PackQuery, wr =>
@@ -369,7 +369,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 }
                 // A count request reads RowCount from the first row only. A data request replaces
                 // the current page with the returned rows.
-                if (o == Query_Count)
+                if (action == Query_Count)
                 {
                     TotalCount = wr.Result.InfoList.FirstOrDefault().RowCount;
                 }
@@ -383,26 +383,26 @@ namespace OBLELIN.CrdtArg.ViewModels
                     }
                     foreach (var item in wr.Result.InfoList)
                     {
-                        var rankAccountData = new F10301_Info();
-                        rankAccountData.ExchangeType = item.ExchangeType;
-                        rankAccountData.StockCode = item.StockCode;
-                        rankAccountData.StockType = item.StockType;
-                        rankAccountData.StockName = item.StockName;
+                        var assureCodeData = new F10301_Info();
+                        assureCodeData.ExchangeType = item.ExchangeType;
+                        assureCodeData.StockCode = item.StockCode;
+                        assureCodeData.StockType = item.StockType;
+                        assureCodeData.StockName = item.StockName;
                         // Ratios and the fair price are converted to decimal for display. This
                         // throws if the server sends a value that cannot be converted, and the
                         // caller's catch reports it.
-                        rankAccountData.AssureStdRatio = Convert.ToDecimal(item.AssureStdRatio);
-                        rankAccountData.AssureRatio = Convert.ToDecimal(item.AssureRatio);
-                        rankAccountData.AssureStatus = item.AssureStatus;
-                        rankAccountData.CapitalAmount = item.CapitalAmount;
-                        rankAccountData.CirculateAmount = item.CirculateAmount;
-                        rankAccountData.FairPriceFlag = item.FairPriceFlag;
-                        rankAccountData.FairPrice = Convert.ToDecimal(item.FairPrice);
-                        rankAccountData.EndDate = item.EndDate;
-                        rankAccountData.ModifyDate = item.ModifyDate;
-                        rankAccountData.SloSellbuyStatus = item.SloSellbuyStatus;
-                        rankAccountData.OrderNo = item.OrderNo;
-                        AssureCodeViewData.Add(rankAccountData);
+                        assureCodeData.AssureStdRatio = Convert.ToDecimal(item.AssureStdRatio);
+                        assureCodeData.AssureRatio = Convert.ToDecimal(item.AssureRatio);
+                        assureCodeData.AssureStatus = item.AssureStatus;
+                        assureCodeData.CapitalAmount = item.CapitalAmount;
+                        assureCodeData.CirculateAmount = item.CirculateAmount;
+                        assureCodeData.FairPriceFlag = item.FairPriceFlag;
+                        assureCodeData.FairPrice = Convert.ToDecimal(item.FairPrice);
+                        assureCodeData.EndDate = item.EndDate;
+                        assureCodeData.ModifyDate = item.ModifyDate;
+                        assureCodeData.SloSellbuyStatus = item.SloSellbuyStatus;
+                        assureCodeData.OrderNo = item.OrderNo;
+                        AssureCodeViewData.Add(assureCodeData);
                     }
                 }
             }
@@ -412,7 +412,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         #region 翻页查询
 
         // 翻页事件
-        private void PluginLoadedQueryF10301()
+        private void PageIndexChangeAction()
         {
             // Paging is ignored while the view is not active, so a hidden tab does not send
             // requests.
@@ -443,7 +443,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         {
             TcpMsgHeader msgHeader = new TcpMsgHeader
             {
-                uFuncNo = MsgNo_2,
+                uFuncNo = MsgNo_ExchangeType,
                 uMsgType = Convert.ToByte(CoreStatus.Value),
             };
             // Same rule as in PluginLoadedQueryF10301: "34" (0x22) selects the backup core and its
@@ -482,10 +482,10 @@ namespace OBLELIN.CrdtArg.ViewModels
                 }
                 foreach (var item in wr.Result.InfoList)
                 {
-                    var rankAccountData = new F11227_Info();
-                    rankAccountData.ExchangeType = item.ExchangeType;
-                    rankAccountData.StockType = item.StockType;
-                    ExchangeTypeData.Add(rankAccountData);
+                    var exchangeTypeData = new F11227_Info();
+                    exchangeTypeData.ExchangeType = item.ExchangeType;
+                    exchangeTypeData.StockType = item.StockType;
+                    ExchangeTypeData.Add(exchangeTypeData);
                 }
                 // The type list arrives in pages. A full page of ResponseCount rows, or the -128
                 // flag, means more rows remain, so this resumes from the returned position. The
@@ -504,8 +504,9 @@ namespace OBLELIN.CrdtArg.ViewModels
                     // type stays empty when that exchange has no types, and then no security query
                     // is sent.
                     ExchangeTypeN = ExchangeTypeItem.FirstOrDefault().Value;
-                    // Kept in tmp too, so a stock type chosen under the default exchange queries it.
-                    tmp = ExchangeTypeN;
+                    // Kept in savedExchangeType too, so a stock type chosen under the default
+                    // exchange queries it.
+                    savedExchangeType = ExchangeTypeN;
                     if (ExchangeTypeItem.FirstOrDefault().Children.Count > 0)
                     {
                         StockType = ExchangeTypeItem.FirstOrDefault().Children.FirstOrDefault().Value;
@@ -602,9 +603,9 @@ namespace OBLELIN.CrdtArg.ViewModels
                     return;
                 }
             }
-            // tmp keeps the exchange chosen in the tree, so it can be restored after a code
-            // search. A code search queries without exchange or stock-type filters.
-            tmp = ExchangeTypeN;
+            // savedExchangeType keeps the exchange chosen in the tree, so it can be restored after a
+            // code search. A code search queries without exchange or stock-type filters.
+            savedExchangeType = ExchangeTypeN;
             if (!string.IsNullOrEmpty(SearchKey))
             {
                 StockCodeN = SearchKey;
@@ -613,7 +614,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             else
             {
                 StockCodeN = "";
-                ExchangeTypeN = tmp;
+                ExchangeTypeN = savedExchangeType;
             }
             TotalCount = 0;
             CurrIndex = 1;
@@ -651,23 +652,23 @@ namespace OBLELIN.CrdtArg.ViewModels
                     if (ExchangeTypeSelectedItem.Children.Where(x => x.Value == tmpstktype).Count() > 0)
                     {
                         ExchangeTypeN = tmpexchtype;
-                        tmp = tmpexchtype;
+                        savedExchangeType = tmpexchtype;
                         ExchangeTypeSelectedItem.Children.Where(x => x.Value == tmpstktype).FirstOrDefault().IsSelected = true;
                         StockType = tmpstktype;
                     }
                     else
                     {
-                        ExchangeTypeN = tmp;
+                        ExchangeTypeN = savedExchangeType;
                     }
                 }
                 else
                 {
-                    ExchangeTypeN = tmp;
+                    ExchangeTypeN = savedExchangeType;
                 }
             }
             else
             {
-                ExchangeTypeN = tmp;
+                ExchangeTypeN = savedExchangeType;
             }
             // The code filter is cleared after the search. Later paging or tree queries use the
             // exchange and stock-type filters, not the searched code.
@@ -741,9 +742,9 @@ namespace OBLELIN.CrdtArg.ViewModels
             try
             {
                 this.StockType = o.Value;
-                // The exchange comes from tmp, which the load, parent-node and search handlers keep,
-                // because a child node carries only the stock type.
-                ExchangeTypeN = tmp;
+                // The exchange comes from savedExchangeType, which the load, parent-node and search
+                // handlers keep, because a child node carries only the stock type.
+                ExchangeTypeN = savedExchangeType;
                 TotalCount = 0;
                 CurrIndex = 1;
                 RowCount = 0;
@@ -787,7 +788,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     this.StockType = ExchangeTypeSelectedItem.Children.FirstOrDefault().Value;
                 }
                 // Recorded so that a later child selection or search can restore this exchange.
-                tmp = ExchangeTypeN;
+                savedExchangeType = ExchangeTypeN;
                 if (ExchangeTypeSelectedItem.Children.Count > 0)
                 {
                     ExchangeTypeSelectedItem.Children.FirstOrDefault().IsSelected = true;

@@ -266,7 +266,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     {
                         foreach (var result in wr.Result.InfoList)
                         {
-                            F10307_Info F10307_Info = new F10307_Info
+                            F10307_Info info = new F10307_Info
                             {
                                 StockType = result.StockType,
                                 StockName = result.StockName,
@@ -275,7 +275,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                             };
                             // Rows are appended, so callers clear the collection before each query
                             // to avoid mixing pages.
-                            F10307_InfoShow.Add(F10307_Info);
+                            F10307_InfoShow.Add(info);
                         }
                     }
                     else

@@ -231,7 +231,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     {
                         foreach (var result in wr.Result.InfoList)
                         {
-                            F10312_Info F10312_Info = new F10312_Info
+                            F10312_Info info = new F10312_Info
                             {
                                 StockType = result.StockType,
                                 ModifyDate = result.ModifyDate,
@@ -243,7 +243,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                                 GroupConcentRatio = result.GroupConcentRatio,
                                 MarketForwardDate = result.MarketForwardDate,
                             };
-                            F10312_InfoShow.Add(F10312_Info);
+                            F10312_InfoShow.Add(info);
                         }
                     }
                     else

@@ -32,7 +32,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// Set on load; PageIndexChangeCommand_Action dereferences it, so paging before load
         /// throws.
         /// </summary>
-        CrdtStkConcentRatioCompanyQryView _Obj;
+        CrdtStkConcentRatioCompanyQryView _View;
         public CrdtStkConcentRatioCompanyQryVM()
         {
             F10311_InfoShow = new ObservableCollection<F10311_Info>();
@@ -211,7 +211,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// </summary>
         private void PluginLoadedCommand_Action(CrdtStkConcentRatioCompanyQryView obj)
         {
-            _Obj = obj;
+            _View = obj;
             GetCoreStatus();
             // Paging starts at 1, matching the (CurrIndex - 1) offset used later.
             CurrIndex = 1;
@@ -240,7 +240,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         {
             // Ignores page changes while the view is not active, such as the pager firing while
             // the screen is hidden.
-            if (!_Obj.IsActivated)
+            if (!_View.IsActivated)
                 return;
             F10311_InfoShow.Clear();
             // Start position for the page, for example page 3 with 50 rows per page gives (3 - 1)

@@ -184,7 +184,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         public bool GetCrdtStockGroup(int action, long position = 0)
         {
             var success = true;
-            TcpMsgHeader Q_F10310 = new TcpMsgHeader()
+            TcpMsgHeader header = new TcpMsgHeader()
             {
                 uFuncNo = 10310,
                 uMsgType = Convert.ToByte(this.CoreStatus.Value),
@@ -194,11 +194,11 @@ namespace OBLELIN.CrdtArg.ViewModels
             // the primary session token.
             if (this.CoreStatus.Value == "34")
             {
-                Q_F10310.uToken = SlaveInfoServer.SlaveToken;
+                header.uToken = SlaveInfoServer.SlaveToken;
             }
             else
             {
-                Q_F10310.uToken = TcpToken.Head.uToken;
+                header.uToken = TcpToken.Head.uToken;
             }
             BizReqHeader biz = new BizReqHeader()
             {
@@ -207,7 +207,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             };
             _Context.CmdManger.F10310InfoCommand.ExecuteSync(new F10310_Request()
             {
-                header = Q_F10310,
+                header = header,
                 BizReq = biz,
                 StockgroupNo = this.StockgroupNo,
                 TotalAction = action,

@@ -29,7 +29,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 交易功能号
         /// </summary>
-        private readonly UInt16 _uFuncNoControl = 10306;
+        private readonly UInt16 _uFuncNoGetType = 10306;
 
         /// <summary>
         /// 交易功能号
@@ -69,7 +69,7 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 查询交易次数，明细信息
         /// </summary>
-        private readonly Int32 QueryGetDatailInfo = 0;
+        private readonly Int32 QueryGetDetailInfo = 0;
 
         /// <summary>
         /// 当前界面
@@ -172,12 +172,12 @@ namespace OBLELIN.CrdtArg.ViewModels
                     TotalCount = 0;
                     try
                     {
-                        // This must run before SendZore10307Request, because building the request
-                        // header reads CoreStatus.
+                        // This must run before SendTransferfareTypeRequest, because building the
+                        // request header reads CoreStatus.
                         PageLoadProc();
                         // This sets _exchangeType and _fareSubtype as a side effect. If the
                         // category query fails, both stay empty and no discount query is sent.
-                        SendZore10307Request();
+                        SendTransferfareTypeRequest();
                         // 城市、业务类型选择后开始查询
                         if (!string.IsNullOrEmpty(_exchangeType) && !string.IsNullOrEmpty(_fareSubtype))
                         {
@@ -189,7 +189,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                             SendRequestGetInfo(QueryGetTotalCount);
                             if (TotalCount > 0)
                             {
-                                SendRequestGetInfo(QueryGetDatailInfo);
+                                SendRequestGetInfo(QueryGetDetailInfo);
                             }
                         }
                     }
@@ -223,7 +223,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     //执行分页操作
                     try
                     {
-                        SendRequestGetInfo(QueryGetDatailInfo);
+                        SendRequestGetInfo(QueryGetDetailInfo);
                     }
                     catch (Exception exp)
                     {
@@ -278,7 +278,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                             SendRequestGetInfo(QueryGetTotalCount);
                             if (TotalCount > 0)
                             {
-                                SendRequestGetInfo(QueryGetDatailInfo);
+                                SendRequestGetInfo(QueryGetDetailInfo);
                             }
                         }
                     }
@@ -330,7 +330,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         SendRequestGetInfo(QueryGetTotalCount);
                         if (TotalCount > 0)
                         {
-                            SendRequestGetInfo(QueryGetDatailInfo);
+                            SendRequestGetInfo(QueryGetDetailInfo);
                         }
                     }
                     catch (Exception exp)
@@ -362,11 +362,11 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 发送转乘优惠业务类型查询
         /// </summary>
-        private void SendZore10307Request()
+        private void SendTransferfareTypeRequest()
         {
             // 组合交易
             var tcpMsgHeader = new TcpMsgHeader(); // 消息头
-            tcpMsgHeader.uFuncNo = _uFuncNoControl; // 功能号
+            tcpMsgHeader.uFuncNo = _uFuncNoGetType; // 功能号
             // The message type byte is 2 for the primary and 34 for the standby. It must match the
             // token chosen below.
             tcpMsgHeader.uMsgType = Convert.ToByte(CoreStatus.Value); // 主备机  
@@ -382,13 +382,13 @@ namespace OBLELIN.CrdtArg.ViewModels
                 // 主机
                 tcpMsgHeader.uToken = TcpToken.Head.uToken;
             }
-            var bReqHreader = new BizReqHeader();
-            bReqHreader.szPositionSequenceNumber = _szPositionSequenceNumber;
-            bReqHreader.uRequestNumber = _uRequestNumber;
+            var bizReqHeader = new BizReqHeader();
+            bizReqHeader.szPositionSequenceNumber = _szPositionSequenceNumber;
+            bizReqHeader.uRequestNumber = _uRequestNumber;
             _Context.CmdManger.F10306InfoCommand.ExecuteSync(new F10306_Request()
             {
                 header = tcpMsgHeader,
-                BizReq = bReqHreader,
+                BizReq = bizReqHeader,
             },
             wr =>
             {
@@ -425,7 +425,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         _szPositionSequenceNumber = F10306_Response.RspPosStr;
                         // This re-enters the method synchronously, so the recursion goes one level
                         // deeper for every extra 50-row batch of categories.
-                        SendZore10307Request();
+                        SendTransferfareTypeRequest();
                     }
                     else
                     {
@@ -461,16 +461,16 @@ namespace OBLELIN.CrdtArg.ViewModels
                 // 主机
                 tcpMsgHeader.uToken = TcpToken.Head.uToken;
             }
-            var bReqHreader = new BizReqHeader();
+            var bizReqHeader = new BizReqHeader();
             // Each page starts at a row offset derived from the 1-based page index. With 50 rows
             // per request, CurrIndex 3 gives offset 50 * 2 = 100. CurrIndex must be at least 1
             // before this runs, so every caller sets it before the first call.
-            bReqHreader.szPositionSequenceNumber = _uRequestNumber * (CurrIndex - 1);
-            bReqHreader.uRequestNumber = _uRequestNumber;
+            bizReqHeader.szPositionSequenceNumber = _uRequestNumber * (CurrIndex - 1);
+            bizReqHeader.uRequestNumber = _uRequestNumber;
             _Context.CmdManger.F10303InfoCommand.ExecuteSync(new F10303_Request()
             {
                 header = tcpMsgHeader,
-                BizReq = bReqHreader,
+                BizReq = bizReqHeader,
                 ExchangeType = _exchangeType,
                 FareSubType = _fareSubtype[0],
                 TotalAction = Action

@@ -136,7 +136,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         TotalCount = 0;
 
                         _stockCode = "";
-                        CoreStatusChange();
+                        CoreStatus_Init();
                         UnderlyCodeViewData.Clear();
                         UnderlyTypeViewData.Clear();
                         ExchangeTypeItem.Clear();
@@ -171,7 +171,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             }
         }
 
-        private void CoreStatusChange()
+        private void CoreStatus_Init()
         {
             CoreStatus_InfoShow = new ObservableCollection<NameValue>()
              {
@@ -284,7 +284,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 uMsgType = Convert.ToByte(CoreStatus.Value)
             };
 
-            // "34" is the backup host entry from CoreStatusChange ("22" read as hex is 34). It
+            // "34" is the backup host entry from CoreStatus_Init ("22" read as hex is 34). It
             // must carry the slave token, while the primary entry uses the session token.
             if (CoreStatus.Value =="34")
                 tcphead.uToken = SlaveInfoServer.SlaveToken;
@@ -548,15 +548,15 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// <summary>
         /// 根据选择的交易种类，查询底层证券
         /// </summary>
-        /// <param name="SelectedChld"></param>
-        private void ChildTreeChanged(TreeModel SelectedChld)
+        /// <param name="SelectedChild"></param>
+        private void ChildTreeChanged(TreeModel SelectedChild)
         {
-            if (SelectedChld == null)
+            if (SelectedChild == null)
                 return;
 
             try
             {
-                this._mStockType = SelectedChld.Value;
+                this._mStockType = SelectedChild.Value;
                 // A child node carries only the type, so the market comes from the last market
                 // loaded, chosen or searched.
                 this._mExchangeType = _tempExchType;

@@ -129,7 +129,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
             try
             {
-                ModeUnderlyCodeInfo();
+                ModUnderlyCodeInfo();
             }
             catch (Exception ex)
             {
@@ -138,7 +138,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             }
         }
 
-        public void ModeUnderlyCodeInfo()
+        public void ModUnderlyCodeInfo()
         {
             var header = new TcpMsgHeader
             {
@@ -160,10 +160,10 @@ namespace OBLELIN.CrdtArg.ViewModels
                 SloStatus = CheckedSloStatus == null ? '\0' : CheckedSloStatus.Value[0],
                 SloLackFlag = CheckedSloLackFlag == null ? '\0' : CheckedSloLackFlag.Value[0]
             };
-            _Context.CmdManger.ModUnderlyCodeInfoCommand.ExecuteSync(request, ModeUnderlyCodeInfo_Callback);
+            _Context.CmdManger.ModUnderlyCodeInfoCommand.ExecuteSync(request, ModUnderlyCodeInfo_Callback);
         }
 
-        private void ModeUnderlyCodeInfo_Callback(ITcpWorkResult<F10319_Response> workResult)
+        private void ModUnderlyCodeInfo_Callback(ITcpWorkResult<F10319_Response> workResult)
         {
             var currentView = (Window)CurrentWindow;
             if (workResult.Result.IsError)
