@@ -25,7 +25,6 @@ namespace OBLELIN.CrdtArg.ViewModels
     /// </summary>
     public class AssureCodeVM : UfcViewModel
     {
-        CrdtAssurecodeQryVM qryViewModel = new CrdtAssurecodeQryVM();
         //功能号
         private readonly UInt32 funcNo = 10318;
 
@@ -35,7 +34,6 @@ namespace OBLELIN.CrdtArg.ViewModels
         private readonly string fairPriceFlagDictEntry = "2300";
 
         private readonly string sloSellbuyStatusDictEntry = "31136";
-        TcpBaseResponse tcpResponse = new TcpBaseResponse();
 
         public F10301_Info Selecteditem
         {
@@ -130,7 +128,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 // the message above.
                 CheckedAssureStatus = AssureStatusList.Where(c => Selecteditem.AssureStatus == c.Value[0]).FirstOrDefault();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 HsMessageBox.Show("允许委托方式异常！", true);
                 // Returning here also skips the fair-price and sell-back lists, so a failure in
@@ -156,7 +154,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
                 CheckedFairPriceFlag = FairPriceFlagList.Where(c => Selecteditem.FairPriceFlag == c.Value[0]).FirstOrDefault();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 HsMessageBox.Show("客户权限异常！", true);
                 return;
@@ -185,7 +183,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
                 CheckedSloSellbuyStatus = SloSellbuyStatusList.Where(c => Selecteditem.SloSellbuyStatus == c.Value[0]).FirstOrDefault();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 HsMessageBox.Show("资产账号状态异常！", true);
                 return;
@@ -268,7 +266,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // The window closes and the parent list is searched again whether the update succeeded
             // or failed.
             currentView.Close();
-            ((CrdtAssurecodeQryVM)(object)Parent).SearchAction();
+            ((CrdtAssurecodeQryVM)Parent).SearchAction();
         }
     }
 }

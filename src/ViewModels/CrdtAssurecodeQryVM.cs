@@ -544,7 +544,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 {
                     var Leaf1 = new TreeModel()
                     {
-                        Value = item.StockType.ToString(),
+                        Value = item.StockType,
                         Name = HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", item.StockType).DictPrompt,
                         IsSelected = false,
                     };
@@ -557,7 +557,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 {
                     var Leaf2 = new TreeModel()
                     {
-                        Value = item.StockType.ToString(),
+                        Value = item.StockType,
                         Name = HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", item.StockType).DictPrompt,
                         IsSelected = false,
                     };
@@ -597,7 +597,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // codes are searched.
             foreach (char c1 in SearchKey.ToArray())
             {
-                if ((int)c1 > 127)
+                if (c1 > 127)
                 {
                     HsMessageBox.Show("输入非法！");
                     return;

@@ -86,21 +86,21 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// </summary>
         public ICommand PluginLoadedCommand
         {
-            get { return new RelayCommand<CrdtStkConcentRatioCompanyQryView>(new Action<CrdtStkConcentRatioCompanyQryView>(x => PluginLoadedCommand_Action(x))); }
+            get { return new RelayCommand<CrdtStkConcentRatioCompanyQryView>(PluginLoadedCommand_Action); }
         }
         /// <summary>
         /// 查询命令
         /// </summary>
         public ICommand PageIndexChangeCommand
         {
-            get { return new RelayCommand(new Action(() => PageIndexChangeCommand_Action())); }
+            get { return new RelayCommand(PageIndexChangeCommand_Action); }
         }
         /// <summary>
         /// 核心状态切换命令
         /// </summary>
         public ICommand CoreChangedCommand
         {
-            get { return new RelayCommand(new Action(() => CoreChangedCommand_Action())); }
+            get { return new RelayCommand(CoreChangedCommand_Action); }
         }
         #endregion
 

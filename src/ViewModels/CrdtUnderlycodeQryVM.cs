@@ -38,10 +38,9 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// </summary>
         private readonly int _actionFirst = 1;
         /// <summary>
-        /// This field is never assigned, so it stays 0, the action value that returns page rows
-        /// rather than the total.
+        /// Action 0 asks for one page of rows rather than the total.
         /// </summary>
-        private readonly int _actionNext;
+        private readonly int _actionNext = 0;
         private readonly uint _indexFirst = 1;
 
         private CrdtUnderlycodeQryView _currView;
@@ -276,8 +275,6 @@ namespace OBLELIN.CrdtArg.ViewModels
         /// </summary>
         private void RequestUnderlyCodeInfo(int action = 0)
         {
-            var totalAction = action;
-
             var tcphead = new TcpMsgHeader
             {
                 uFuncNo = _funcNo,
@@ -303,7 +300,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 BizReq = bizReq, 
                 ExchangeType = _mExchangeType,
                 StockType = _mStockType, 
-                TotalAction = totalAction, 
+                TotalAction = action, 
                 StockCode = _stockCode
             },
                     wr =>
@@ -322,7 +319,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         }
 
                         //首次请求，获取记录的总行数
-                        if (totalAction == 1)
+                        if (action == 1)
                         {
                             // The total comes from RowCount of the first record in the count
                             // reply.
@@ -379,7 +376,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 // Rows whose market is neither "1" nor "2" are left out of the tree.
                 if ("1" == item.ExchangeType) 
                 {
-                    var childTree = new TreeModel() { Value = item.StockType.ToString(), Name = HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", item.StockType).DictPrompt, IsSelected = false };
+                    var childTree = new TreeModel() { Value = item.StockType, Name = HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", item.StockType).DictPrompt, IsSelected = false };
                     // A security type may come back more than once per market, so a child is added
                     // only when its value is not already under that market.
                     if (shTree.Children.Where(x => x.Value == item.StockType).Count() == 0)
@@ -387,7 +384,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 }
                 else if ("2" == item.ExchangeType)
                 {
-                    var childTree = new TreeModel() { Value = item.StockType.ToString(), Name = HSUF.Framework.HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", item.StockType).DictPrompt, IsSelected = false };
+                    var childTree = new TreeModel() { Value = item.StockType, Name = HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", item.StockType).DictPrompt, IsSelected = false };
                     if (szTree.Children.Where(x => x.Value == item.StockType).Count() == 0)
                         szTree.Children.Add(childTree);
                 }

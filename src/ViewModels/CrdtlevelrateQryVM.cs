@@ -202,7 +202,6 @@ namespace OBLELIN.CrdtArg.ViewModels
 
         readonly Int32 DataAction = 0;
         readonly UInt32 CurrIndexDefault = 1; //默认当前页
-        long _positionNo = 0;
         private Views.CrdtlevelrateQryView _view;
 
         /// <summary>

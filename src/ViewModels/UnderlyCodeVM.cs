@@ -182,7 +182,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 HsMessageBox.Show("修改成功！", true);
             }
             currentView.Close();
-            ((CrdtUnderlycodeQryVM)(object)Parent).SearchAction();
+            ((CrdtUnderlycodeQryVM)Parent).SearchAction();
         }
     }
 }
