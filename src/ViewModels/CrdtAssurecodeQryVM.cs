@@ -617,7 +617,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 ExchangeTypeN = savedExchangeType;
             }
             TotalCount = 0;
-            CurrIndex = 1;
+            CurrIndex = PageIndex;
             RowCount = 0;
             AssureCodeViewData.Clear();
             if (!string.IsNullOrEmpty(StockCodeN))
@@ -710,7 +710,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             // Switching core restarts from page 1 and drops any code search. The current exchange
             // and type filters are reused on the new core.
             TotalCount = 0;
-            CurrIndex = 1;
+            CurrIndex = PageIndex;
             AssureCodeViewData.Clear();
             // 重置证券代码
             StockCodeN = "";
@@ -746,7 +746,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 // handlers keep, because a child node carries only the stock type.
                 ExchangeTypeN = savedExchangeType;
                 TotalCount = 0;
-                CurrIndex = 1;
+                CurrIndex = PageIndex;
                 RowCount = 0;
                 StockCodeN = "";
                 SearchKey = "";
@@ -800,7 +800,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     return;
                 }
                 TotalCount = 0;
-                CurrIndex = 1;
+                CurrIndex = PageIndex;
                 RowCount = 0;
                 SearchKey = "";
                 AssureCodeViewData.Clear();

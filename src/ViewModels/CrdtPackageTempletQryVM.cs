@@ -279,7 +279,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
                                                                                            success = true;
 
-                                                                                           if (action == 0)//记录查询
+                                                                                           if (action == DataAction)//记录查询
                                                                                            {
                                                                                                foreach (CrdtPackageTempletData packagetemplet in wr.Result.InfoList)
                                                                                                {

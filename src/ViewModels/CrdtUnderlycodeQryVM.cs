@@ -319,7 +319,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                         }
 
                         //首次请求，获取记录的总行数
-                        if (action == 1)
+                        if (action == _actionFirst)
                         {
                             // The total comes from RowCount of the first record in the count
                             // reply.
@@ -436,7 +436,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             }
 
             TotalCount = 0;
-            CurrIndex = 1;
+            CurrIndex = _indexFirst;
             _mPosition = 0;
             UnderlyCodeViewData.Clear();
 
@@ -523,7 +523,7 @@ namespace OBLELIN.CrdtArg.ViewModels
             }
             // A host switch resets paging and drops any code search before querying again.
             TotalCount = 0;
-            CurrIndex = 1;
+            CurrIndex = _indexFirst;
             UnderlyCodeViewData.Clear();
             _stockCode = "";
             SearchKey = "";
@@ -559,7 +559,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                 this._mExchangeType = _tempExchType;
 
                 TotalCount = 0;
-                CurrIndex = 1;
+                CurrIndex = _indexFirst;
 
                 _mPosition = 0;
                 _stockCode = "";
@@ -610,7 +610,7 @@ namespace OBLELIN.CrdtArg.ViewModels
 
 
                 TotalCount = 0;
-                CurrIndex = 1;
+                CurrIndex = _indexFirst;
 
                 _mPosition = 0;
                 SearchKey = "";

@@ -171,7 +171,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                     // TotalCount is cleared before the count request, so a failed count request
                     // leaves it at 0 and skips the data request.
                     TotalCount = 0;
-                    CurrIndex = 1;     
+                    CurrIndex = CurrIndexDefault;     
                     CrdtlevelrateViewData.Clear();
                     try
                     {
@@ -262,7 +262,7 @@ namespace OBLELIN.CrdtArg.ViewModels
                                                                                             }
                                                                                             // For a count request, the total is taken from the
                                                                                             // first returned row's RowCount.
-                                                                                            if (Action == 1)
+                                                                                            if (Action == TotalAction)
                                                                                             {
                                                                                                 //总条数返回
                                                                                                 TotalCount = wr.Result.InfoList.FirstOrDefault()
