@@ -16,7 +16,7 @@ using static OBLELIN.CrdtArg.Tests.ServerFixture;
 namespace OBLELIN.CrdtArg.Tests
 {
     /// <summary>
-    /// The rules and error paths the jobs rest on.
+    /// The rules and error paths the screens rest on.
     /// </summary>
     [Collection("server")]
     public class ErrorPathTests

@@ -14,11 +14,11 @@ using static OBLELIN.CrdtArg.Tests.ServerFixture;
 namespace OBLELIN.CrdtArg.Tests
 {
     /// <summary>
-    /// One test a job: each request is built as that screen's view model builds it and sent through
-    /// _Context.CmdManger to the back-end stand-in.
+    /// One test a screen: each request is built as that screen's view model builds it and sent
+    /// through _Context.CmdManger to the back-end stand-in.
     /// </summary>
     [Collection("server")]
-    public class JobTests
+    public class ScreenTests
     {
         [Fact]
         public void Collateral_TypeListInTwoReplies_ListByType_CodeSearch()
